@@ -138,9 +138,7 @@ namespace UnityEngine
         public string name => gameObject.name;
     }
 
-    public class Behaviour : Component { }
-
-    public class MonoBehaviour : Behaviour
+    public class MonoBehaviour : Component
     {
         internal bool started;
 
@@ -188,7 +186,7 @@ namespace UnityEngine
         }
     }
 
-    public class Collider2D : Behaviour { }
+    public class Collider2D : Component { }
 
     public class Collision2D
     {
@@ -196,9 +194,9 @@ namespace UnityEngine
         public Transform transform => gameObject.transform;
     }
 
-    public class Camera : Behaviour { }
+    public class Camera : Component { }
 
-    public class Animator : Behaviour
+    public class Animator : Component
     {
         public Dictionary<string, bool> values = new Dictionary<string, bool>();
         public void SetBool(string name, bool value) => values[name] = value;
