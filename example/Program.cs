@@ -51,12 +51,10 @@ public static class Program
         var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(w => w.Split(':')).ToList();
         var wait = words.Where(w => w[0] == "wait").Select(w => float.Parse(w[1], CultureInfo.InvariantCulture)).FirstOrDefault();
         var keys = words.Where(w => w.Length == 1).Select(w => Enum.Parse<KeyCode>(w[0], true)).ToList();
-        Input.Hold(keys);
-        Frame(() => words.Where(w => w.Length == 3).ToList().ForEach(Act));
-        for (int i = 1; i < Math.Round(wait / FrameTime) && !Engine.quit; i++)
+        for (int i = 0; i == 0 || i < Math.Round(wait / FrameTime) && !Engine.quit; i++)
         {
             Input.Hold(keys);
-            Frame(null);
+            Frame(i > 0 ? null : () => words.Where(w => w.Length == 3).ToList().ForEach(Act));
         }
         foreach (var w in words.Where(w => w[0] == "show"))
             Console.WriteLine(Engine.Find(w[1]) is GameObject o ? Show(o) : "no " + w[1]);
