@@ -69,12 +69,13 @@ public static class Program
 
     static void Act(string[] w)
     {
-        var target = Engine.Find(w[1]) ?? throw new ArgumentException("no object " + w[1]);
         if (w[0] == "call")
-            target.SendMessage(w[2]);
+            Named(w[1]).SendMessage(w[2]);
         else
-            Engine.Contact(Contacts[w[0]], target, Engine.Find(w[2]) ?? throw new ArgumentException("no object " + w[2]));
+            Engine.Contact(Contacts[w[0]], Named(w[1]), Named(w[2]));
     }
+
+    static GameObject Named(string name) => Engine.Find(name) ?? throw new ArgumentException("no object " + name);
 
     static string Show(GameObject o) => $"{o.name} at {o.transform.position} scale={o.transform.localScale} active={o.activeSelf}" + string.Concat(
         o.components.Where(c => !(c is Transform)).Select(c => " | " + c.GetType().Name + string.Concat(

@@ -15,9 +15,9 @@ namespace UnityEngine
         public static int? sceneToLoad;
         public static bool quit;
 
+        /// <summary>A fresh start: the host then builds the first scene, which clears the last.</summary>
         public static void Reset()
         {
-            Clear();
             quit = false;
             Time.time = 0;
             Time.timeScale = 1;
