@@ -3,11 +3,13 @@ using UnityEngine;
 public class ForwardSensor : MonoBehaviour {
 
     public MoveControl mControl;
+    int walls;
 
     void OnTriggerEnter2D (Collider2D other)
     {
         if (other.gameObject.tag == "surface" || other.gameObject.tag== "bombable")
         {
+            walls++;
             // Climbing needs both this flag and canclimb; bombable blocks count as climbable
             // walls.
             mControl.climbable = true;
@@ -18,9 +20,9 @@ public class ForwardSensor : MonoBehaviour {
     {
         if (other.gameObject.tag == "surface" || other.gameObject.tag=="bombable")
         {
-            // Leaving any single wall clears the flag, even if another overlapping wall is still
-            // touched.
-            mControl.climbable = false;
+            // The flag clears only when the last wall touched is left.
+            if (--walls == 0)
+                mControl.climbable = false;
         }
     }
 }

@@ -167,6 +167,10 @@ public class MoveControl : MonoBehaviour {
                 climbing = true;
                 rb.velocity = new Vector2(rb.velocity.x, moveY * climbSpeed);
             }
+            else if (climbing)
+            {
+                rb.velocity = new Vector2(rb.velocity.x, 0);
+            }
         }
         else
         {

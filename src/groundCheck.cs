@@ -3,11 +3,13 @@ using UnityEngine;
 public class groundCheck : MonoBehaviour {
 
     public MoveControl mControl;
+    int surfaces;
 
     void OnTriggerEnter2D (Collider2D other)
     {
         if (other.gameObject.tag == "surface" || other.gameObject.tag == "bombable")
         {
+            surfaces++;
             // Landing also resets secondjump so the double jump becomes available again.
             mControl.isgrounded = true;
             mControl.secondjump = false;
@@ -17,8 +19,9 @@ public class groundCheck : MonoBehaviour {
     {
         if (other.gameObject.tag == "surface" || other.gameObject.tag == "bombable")
         {
-            // Exiting one surface clears grounding even while still standing on an adjacent one.
-            mControl.isgrounded = false;
+            // Grounding clears only when the last surface touched is left.
+            if (--surfaces == 0)
+                mControl.isgrounded = false;
         }
     }
 }

@@ -50,7 +50,9 @@ public class JobTests
         Program.Play("enter:feet:ground Space");
         Assert.Equal(25, Velocity.y, 2);
         Assert.False(Animated("player", "jumping"));
-        Program.Play("exit:feet:ground");
+        Program.Play("enter:feet:block exit:feet:ground");
+        Assert.False(Animated("player", "jumping"));
+        Program.Play("exit:feet:block");
         Assert.True(Animated("player", "jumping"));
     }
 
@@ -77,7 +79,11 @@ public class JobTests
         Assert.Equal(5, Velocity.y);
         Assert.Equal(0, Get<Rigidbody2D>("player").gravityScale);
         Assert.True(Animated("player", "climbing"));
-        Program.Play("exit:front:wall");
+        Program.Play("");
+        Assert.Equal(0, Velocity.y);
+        Program.Play("enter:front:block exit:front:wall W");
+        Assert.Equal(5, Velocity.y);
+        Program.Play("exit:front:block");
         Assert.Equal(1, Get<Rigidbody2D>("player").gravityScale);
         Assert.False(Animated("player", "climbing"));
     }
