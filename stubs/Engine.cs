@@ -63,7 +63,7 @@ namespace UnityEngine
         static void Each(Action<MonoBehaviour> call)
         {
             foreach (var o in objects.ToList())
-                if (objects.Contains(o) && o.activeSelf)
+                if (o.activeSelf)
                     o.components.OfType<MonoBehaviour>().ToList().ForEach(call);
         }
     }
