@@ -99,7 +99,7 @@ public class MoveControl : MonoBehaviour {
                     }
                 corps.transform.position = closest.position;
                 // Items are dropped before the flags are cleared, otherwise nothing would spawn.
-                corps.spawncorspe(hasbombs, canclimb, doublejump);
+                corps.spawncorpse(hasbombs, canclimb, doublejump);
                 hasbombs = false;
                 canclimb = false;
                 doublejump = false;

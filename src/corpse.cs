@@ -13,7 +13,7 @@ public class corpse : MonoBehaviour {
 	/// Drops one pickup per item held, each at its own fixed child transform, so moving this object
 	/// moves all drop points together. The prefab fields must be set for each flag used.
 	/// </summary>
-	public void spawncorspe (bool hadbomb, bool hadclaw, bool hadboots) {
+	public void spawncorpse (bool hadbomb, bool hadclaw, bool hadboots) {
         if (hadbomb)
         {
             Instantiate(bom, bomb.position, bomb.rotation);
