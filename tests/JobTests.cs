@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The jobs of shared/JOBS.md, then the rules they rest on, played through the example's
+/// <summary>One test a job of the game, then the rules the jobs rest on, played through the example's
 /// scenes and input lines as the program runs them.</summary>
 public class JobTests
 {
